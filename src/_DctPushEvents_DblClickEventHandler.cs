@@ -1,0 +1,6 @@
+using System.Runtime.InteropServices;
+namespace PushLib
+{
+    [ComVisible(false)]
+    public delegate void _DctPushEvents_DblClickEventHandler();
+}
