@@ -54,5 +54,31 @@ namespace PushLib
         [DispId(-552)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void AboutBox();
+        public virtual extern event _DctPushEvents_KeyUpEventHandler KeyUp;
+        public virtual extern event _DctPushEvents_KeyPressEventHandler KeyPress;
+        public virtual extern event _DctPushEvents_KeyDownEventHandler KeyDown;
+        public virtual extern event _DctPushEvents_MouseUpEventHandler MouseUp;
+        public virtual extern event _DctPushEvents_MouseDownEventHandler MouseDown;
+        public virtual extern event _DctPushEvents_MouseMoveEventHandler MouseMove;
+        public virtual extern event _DctPushEvents_DblClickEventHandler DblClick;
+        public virtual extern event _DctPushEvents_ClickEventHandler Click;
+    }
+
+    [ComImport, Guid("C13C00E5-D4F8-11D4-A85D-0080C8DFC881"), CoClass(typeof(ctPushClass))]
+    public interface ctPush : _DctPush, _DctPushEvents_Event
+    {
+    }
+
+    [ComEventInterface(typeof(_DctPushEvents), typeof(_DctPushEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    public interface _DctPushEvents_Event
+    {
+        event _DctPushEvents_KeyUpEventHandler KeyUp;
+        event _DctPushEvents_KeyPressEventHandler KeyPress;
+        event _DctPushEvents_KeyDownEventHandler KeyDown;
+        event _DctPushEvents_MouseUpEventHandler MouseUp;
+        event _DctPushEvents_MouseDownEventHandler MouseDown;
+        event _DctPushEvents_MouseMoveEventHandler MouseMove;
+        event _DctPushEvents_DblClickEventHandler DblClick;
+        event _DctPushEvents_ClickEventHandler Click;
     }
 }

@@ -411,6 +411,35 @@ namespace PushLib
             }
         }
 
+        event _DctPushEvents_KeyUpEventHandler _DctPushEvents_Event.KeyUp { add { add_KeyUp(value); } remove { remove_KeyUp(value); } }
+        event _DctPushEvents_KeyPressEventHandler _DctPushEvents_Event.KeyPress { add { add_KeyPress(value); } remove { remove_KeyPress(value); } }
+        event _DctPushEvents_KeyDownEventHandler _DctPushEvents_Event.KeyDown { add { add_KeyDown(value); } remove { remove_KeyDown(value); } }
+        event _DctPushEvents_MouseUpEventHandler _DctPushEvents_Event.MouseUp { add { add_MouseUp(value); } remove { remove_MouseUp(value); } }
+        event _DctPushEvents_MouseDownEventHandler _DctPushEvents_Event.MouseDown { add { add_MouseDown(value); } remove { remove_MouseDown(value); } }
+        event _DctPushEvents_MouseMoveEventHandler _DctPushEvents_Event.MouseMove { add { add_MouseMove(value); } remove { remove_MouseMove(value); } }
+        event _DctPushEvents_DblClickEventHandler _DctPushEvents_Event.DblClick { add { add_DblClick(value); } remove { remove_DblClick(value); } }
+        event _DctPushEvents_ClickEventHandler _DctPushEvents_Event.Click { add { add_Click(value); } remove { remove_Click(value); } }
+
+        public void Finalize()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (null != m_ConnectionPoint)
+                {
+                    foreach (_DctPushEvents_SinkHelper helper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
         public _DctPushEvents_EventProvider(Object pParent)
         {
             m_ConnectionPointContainer = (UCOMIConnectionPointContainer)pParent;
