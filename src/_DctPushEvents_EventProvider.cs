@@ -44,6 +44,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {
@@ -93,6 +95,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {
@@ -142,6 +146,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {
@@ -191,6 +197,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {
@@ -240,6 +248,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {
@@ -289,6 +299,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {
@@ -338,6 +350,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {
@@ -387,6 +401,8 @@ namespace PushLib
             System.Threading.Monitor.Enter(this);
             try
             {
+                if (null == m_aEventSinkHelpers)
+                    return;
                 int nConnections = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < nConnections; i++)
                 {

@@ -77,6 +77,7 @@ public class ControlTests : IDisposable
         _DctPushEvents_ClickEventHandler removed = () => m_Received.Add("removed");
         _DctPushEvents_ClickEventHandler kept = () => m_Received.Add("kept");
         _DctPushEvents_DblClickEventHandler dblClick = () => m_Received.Add("DblClick");
+        push.Click -= removed;
         push.Click += removed;
         push.DblClick += dblClick;
         push.Click += kept;
@@ -86,6 +87,7 @@ public class ControlTests : IDisposable
         Assert.Equal(new[] { "kept", "DblClick" }, m_Received);
 
         push.Click -= kept;
+        push.DblClick -= dblClick;
         push.DblClick -= dblClick;
         m_Received.Clear();
         DeliverAll();
