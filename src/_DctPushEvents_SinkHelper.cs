@@ -19,35 +19,35 @@ namespace PushLib
         public int m_dwCookie;
 
         // Member access method for each event
-        public void KeyUp(ref short a, short b)
+        public void KeyUp(ref short KeyCode, short Shift)
         {
             if (null != m_KeyUpDelegate)
-                m_KeyUpDelegate(ref a, b);
+                m_KeyUpDelegate(ref KeyCode, Shift);
         }
-        public void KeyPress(ref short a)
+        public void KeyPress(ref short KeyAscii)
         {
             if (null != m_KeyPressDelegate)
-                m_KeyPressDelegate(ref a);
+                m_KeyPressDelegate(ref KeyAscii);
         }
-        public void KeyDown(ref short a, short b)
+        public void KeyDown(ref short KeyCode, short Shift)
         {
             if (null != m_KeyDownDelegate)
-                m_KeyDownDelegate(ref a, b);
+                m_KeyDownDelegate(ref KeyCode, Shift);
         }
-        public void MouseUp(short a, short b, int c, int d)
+        public void MouseUp(short Button, short Shift, int X, int Y)
         {
             if (null != m_MouseUpDelegate)
-                m_MouseUpDelegate(a, b, c, d);
+                m_MouseUpDelegate(Button, Shift, X, Y);
         }
-        public void MouseDown(short a, short b, int c, int d)
+        public void MouseDown(short Button, short Shift, int X, int Y)
         {
             if (null != m_MouseDownDelegate)
-                m_MouseDownDelegate(a, b, c, d);
+                m_MouseDownDelegate(Button, Shift, X, Y);
         }
-        public void MouseMove(short a, short b, int c, int d)
+        public void MouseMove(short Button, short Shift, int X, int Y)
         {
             if (null != m_MouseMoveDelegate)
-                m_MouseMoveDelegate(a, b, c, d);
+                m_MouseMoveDelegate(Button, Shift, X, Y);
         }
         public void DblClick()
         {
