@@ -12,9 +12,9 @@ namespace PushLib
         private void Init()
         {
             UCOMIConnectionPoint pCP = null;
-            Guid IID_Events = new Guid(0xc13c00e6, 0xd4f8, 0x11d4, 0xa8, 0x5d, 0x00, 0x80, 0xc8, 0xdf, 0xc8, 0x81);
+            Guid IID_Events = typeof(_DctPushEvents).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref IID_Events, out pCP);
-            m_ConnectionPoint = (UCOMIConnectionPoint)pCP;
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new ArrayList();
         }
         // ********* Define pair of methods to support each event this object can source **********
