@@ -45,7 +45,7 @@ namespace PushLib
 
     [ComImport, Guid("C13C00E7-D4F8-11D4-A85D-0080C8DFC881"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FLicensed), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("PushLib._DctPushEvents\0\0")]
     public class ctPushClass : _DctPush, // Interfaces:
-        ctPush, // Interfaces:
+        ctPush,
         _DctPushEvents_Event // The event interface
     {
         [DispId(-551)]
